@@ -34,7 +34,7 @@ namespace RNG_Bubble_Sort
             SequentialWatch.Start();
             doParallelWork(Parallel);
             SequentialWatch.Stop();
-            print(randomNums);
+            print(Parallel);
             RuntimeCalc(SequentialWatch, Parallel);
             parallel = tempstring;
             Console.Read();
@@ -141,6 +141,7 @@ namespace RNG_Bubble_Sort
 
 
             int[] sortednumbs = Merge(subArr1, front, subArr2, (randomNums.Length - front));
+            Array.Copy(sortednumbs, randomNums, size);
             SequentialWatch.Stop();
 
             RuntimeCalc(SequentialWatch, sortednumbs);

@@ -27,7 +27,9 @@ public class ProgramTests
         string output = WithConsole("6\n", () =>
             typeof(Program).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] }));
 
-        Assert.Contains(sorted, output);
+        string[] runs = output.Split("Timer Started...");
+        Assert.Contains(sorted, runs[1]);
+        Assert.Contains(sorted, runs[3]);
         Assert.Contains("Sequential Runtime: ", output);
         Assert.Contains("Parallel Runtime: ", output);
     }
@@ -72,5 +74,17 @@ public class ProgramTests
 
         Program.x = 1;
         Assert.Equal(new[] { 7 }, Program.Merge(new int[0], 0, new[] { 7 }, 1));
+    }
+
+    [Fact]
+    public void DoParallelWorkLeavesTheArrayItWasGivenSorted()
+    {
+        int[] array = { 9, 3, 7, 1, 8, 2, 5 };
+        int[] expected = (int[])array.Clone();
+        Program.bubbleSort(expected, expected.Length);
+
+        Program.x = array.Length;
+        Program.doParallelWork(array);
+        Assert.Equal(expected, array);
     }
 }
