@@ -81,7 +81,7 @@ namespace RNG_Bubble_Sort
             TimeSpan ts = stopwatch.Elapsed;
             // Main reads tempstring after this call, so the text must be stored there before
             // returning.
-            tempstring = String.Format("{0:00}:{1:00}:{2:00}:{3:00}", ts.Minutes, ts.Seconds, ts.Milliseconds, (ts.Milliseconds / 100000));
+            tempstring = String.Format("{0:00}:{1:00}:{2:00}:{3:000}", (int)ts.TotalHours, ts.Minutes, ts.Seconds, ts.Milliseconds);
             Console.WriteLine("Runtime " + tempstring);
             Console.Write("Sorted:");
             Console.WriteLine("Runtime " + tempstring);

@@ -59,6 +59,23 @@ public class ProgramTests
     }
 
     [Fact]
+    public void RuntimeCalcGivesHoursMinutesSecondsAndMilliseconds()
+    {
+        var watch = System.Diagnostics.Stopwatch.StartNew();
+        System.Threading.Thread.Sleep(30);
+        watch.Stop();
+
+        string text = null;
+        WithConsole("", () => text = Program.RuntimeCalc(watch, new int[0]));
+
+        int[] fields = text.Split(':').Select(int.Parse).ToArray();
+        TimeSpan elapsed = watch.Elapsed;
+        Assert.Equal(new TimeSpan(0, fields[0], fields[1], fields[2], fields[3]),
+            TimeSpan.FromMilliseconds(Math.Floor(elapsed.TotalMilliseconds)));
+        Assert.Equal(3, text.Split(':')[3].Length);
+    }
+
+    [Fact]
     public void BubbleSortSortsAnArrayWithDuplicates()
     {
         int[] array = { 4, 1, 3, 1, 4, 0 };
