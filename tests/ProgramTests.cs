@@ -68,11 +68,11 @@ public class ProgramTests
         string text = null;
         WithConsole("", () => text = Program.RuntimeCalc(watch, new int[0]));
 
-        int[] fields = text.Split(':').Select(int.Parse).ToArray();
-        TimeSpan elapsed = watch.Elapsed;
+        string[] parts = text.Split(':');
+        int[] fields = parts.Select(int.Parse).ToArray();
         Assert.Equal(new TimeSpan(0, fields[0], fields[1], fields[2], fields[3]),
-            TimeSpan.FromMilliseconds(Math.Floor(elapsed.TotalMilliseconds)));
-        Assert.Equal(3, text.Split(':')[3].Length);
+            TimeSpan.FromMilliseconds(Math.Floor(watch.Elapsed.TotalMilliseconds)));
+        Assert.Equal(3, parts[3].Length);
     }
 
     [Fact]
