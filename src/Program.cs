@@ -46,7 +46,7 @@ namespace RNG_Bubble_Sort
         public static int[] RNGPrompt()
         {
             int LOWER_BOUND = 0;
-            int UPPERR_BOUND = 2000000000;
+            int UPPER_BOUND = 2000000000;
             try
             {
 
@@ -70,7 +70,7 @@ namespace RNG_Bubble_Sort
             for (int i = 0; i < arrayrng.Length; i++)
             {
                 // The upper bound is exclusive, so values range from 0 to 1999999999.
-                arrayrng[i] = randomNumber.Next(LOWER_BOUND, UPPERR_BOUND);
+                arrayrng[i] = randomNumber.Next(LOWER_BOUND, UPPER_BOUND);
             }
 
             return arrayrng;
@@ -129,8 +129,8 @@ namespace RNG_Bubble_Sort
            var options = new ParallelOptions();
            options.MaxDegreeOfParallelism = 2;
             Console.WriteLine("Timer Started...");
-            Stopwatch SequentialWatch = new Stopwatch();
-            SequentialWatch.Start();
+            Stopwatch ParallelWatch = new Stopwatch();
+            ParallelWatch.Start();
             int size = randomNums.Length;
             // Invoke blocks until both halves are sorted, so Merge below always sees finished
             // arrays.
@@ -142,9 +142,9 @@ namespace RNG_Bubble_Sort
 
             int[] sortednumbs = Merge(subArr1, front, subArr2, (randomNums.Length - front));
             Array.Copy(sortednumbs, randomNums, size);
-            SequentialWatch.Stop();
+            ParallelWatch.Stop();
 
-            RuntimeCalc(SequentialWatch, sortednumbs);
+            RuntimeCalc(ParallelWatch, sortednumbs);
         }
         public static int[] Merge(int[] a1, int size1, int[] a2, int size2) //join these arrays together
         {
