@@ -53,7 +53,7 @@ namespace RNG_Bubble_Sort
                 Console.Write("How large would you like the array to be?  ");
                 string userInput = Console.ReadLine();
                 // x is kept static because Merge later sizes its output array from it.
-                x = (Convert.ToInt64(userInput));
+                x = Convert.ToInt64(userInput);
             }
             catch (Exception)
             {
@@ -66,7 +66,7 @@ namespace RNG_Bubble_Sort
             int[] arrayrng = new int[x];
 
             // The seed is fixed at 0, so every run with the same count sorts the same numbers.
-            Random randomNumber = new Random(seed++);
+            Random randomNumber = new Random(seed);
             for (int i = 0; i < arrayrng.Length; i++)
             {
                 // The upper bound is exclusive, so values range from 0 to 1999999999.
@@ -99,10 +99,10 @@ namespace RNG_Bubble_Sort
                 // stops short of them.
                 for (j = 0; j < arraySize - i - 1; j++)
                 {
-                    if (array[j] > array[(j + 1)])
+                    if (array[j] > array[j + 1])
                     {
                         temp = array[j];
-                        array[j] = array[(j + 1)];
+                        array[j] = array[j + 1];
                         array[j + 1] = temp;
                         flag = true;
                     }
@@ -131,7 +131,6 @@ namespace RNG_Bubble_Sort
             Console.WriteLine("Timer Started...");
             Stopwatch ParallelWatch = new Stopwatch();
             ParallelWatch.Start();
-            int size = randomNums.Length;
             // Invoke blocks until both halves are sorted, so Merge below always sees finished
             // arrays.
             Parallel.Invoke(options,
@@ -141,7 +140,7 @@ namespace RNG_Bubble_Sort
 
 
             int[] sortednumbs = Merge(subArr1, front, subArr2, (randomNums.Length - front));
-            Array.Copy(sortednumbs, randomNums, size);
+            Array.Copy(sortednumbs, randomNums, arrsize);
             ParallelWatch.Stop();
 
             RuntimeCalc(ParallelWatch, sortednumbs);
